@@ -352,6 +352,7 @@ namespace FrrioTaskScheduler
       this.Text = "FriioTaskScheduler";
       this.Load += new System.EventHandler(this.Form1_Load);
       this.ClientSizeChanged += new System.EventHandler(this.FormMain_ClientSizeChanged);
+      this.Deactivate += new System.EventHandler(this.FormMain_ClientSizeChanged);
       this.DragDrop += new System.Windows.Forms.DragEventHandler(this.FormMain_DragDrop);
       this.DragEnter += new System.Windows.Forms.DragEventHandler(this.FormMain_DragEnter);
       this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
