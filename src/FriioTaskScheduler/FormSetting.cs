@@ -665,7 +665,6 @@ namespace FrrioTaskScheduler
             this.dataGridView_Task.RowTemplate.Height = 21;
             this.dataGridView_Task.Size = new System.Drawing.Size(516, 276);
             this.dataGridView_Task.TabIndex = 0;
-            this.dataGridView_Task.DefaultValuesNeeded += new System.Windows.Forms.DataGridViewRowEventHandler(this.dataGridView_Task_DefaultValuesNeeded);
             // 
             // Column_Task_Name
             // 
@@ -994,9 +993,9 @@ namespace FrrioTaskScheduler
 
             // タスク・iEPG
             Set._SETTING_TASK.Clear();
-            Set_Rows(dataGridView_Task, Set._SETTING_TASK);
+            Set_Rows(dataGridView_Task, Set._SETTING_TASK, new string[] { "", "", "FFFFFFFF", "FF000000", "FFC0C0C0", "0", "0", "False" });
             Set._SETTING_IEPG.Clear();
-            Set_Rows(dataGridView_iEPG, Set._SETTING_IEPG);
+            Set_Rows(dataGridView_iEPG, Set._SETTING_IEPG, new string[0]);
 
             // ネットワーク
             _NetSet._SETTING_NETWORK = checkBox_Network.Checked;
@@ -1011,8 +1010,8 @@ namespace FrrioTaskScheduler
             _NetSet._SETTING_HOST_NAME = hosts;
         }
 
-        // 名前のある行を","で繋いでリストに追加する
-        private void Set_Rows(DataGridView dgv, ArrayList list)
+        // 名前のある行を","で繋いでリストに追加する (空のセルは初期値にする)
+        private void Set_Rows(DataGridView dgv, ArrayList list, string[] defaults)
         {
             foreach (DataGridViewRow row in dgv.Rows)
             {
@@ -1024,6 +1023,10 @@ namespace FrrioTaskScheduler
                 for (int i = 0; i < values.Length; i++)
                 {
                     values[i] = Convert.ToString(row.Cells[i].Value);
+                    if (values[i] == "" && i < defaults.Length)
+                    {
+                        values[i] = defaults[i];
+                    }
                 }
                 list.Add(String.Join(",", values));
             }
@@ -1059,16 +1062,6 @@ namespace FrrioTaskScheduler
             if (_NetSet != null)
             {
                 Refresh_Zone();
-            }
-        }
-
-        // 新しい行の初期値 (開始補正・終了補正・Friioは空にしない)
-        private void dataGridView_Task_DefaultValuesNeeded(object sender, DataGridViewRowEventArgs e)
-        {
-            string[] values = new string[] { "", "", "FFFFFFFF", "FF000000", "FFC0C0C0", "0", "0", "False" };
-            for (int i = 0; i < e.Row.Cells.Count; i++)
-            {
-                e.Row.Cells[i].Value = i < values.Length ? values[i] : "";
             }
         }
         #endregion

@@ -184,8 +184,17 @@ namespace FrrioTaskScheduler
         // スクロールバーで1分ずつ増減する
         private void vScrollBar_Time_Scroll(object sender, ScrollEventArgs e)
         {
-            int step = e.NewValue - e.OldValue;
-            int min = ScrollUp ? AllMin - step : AllMin + step;
+            // 上の矢印は値を減らす (SmallDecrement)
+            int step = 0;
+            if (e.Type == ScrollEventType.SmallDecrement || e.Type == ScrollEventType.LargeDecrement)
+            {
+                step = ScrollUp ? 1 : -1;
+            }
+            else if (e.Type == ScrollEventType.SmallIncrement || e.Type == ScrollEventType.LargeIncrement)
+            {
+                step = ScrollUp ? -1 : 1;
+            }
+            int min = AllMin + step;
             e.NewValue = 1;
             if (step == 0 || min < 0)
             {

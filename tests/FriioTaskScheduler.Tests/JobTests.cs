@@ -158,7 +158,7 @@ namespace FriioTaskScheduler.Tests
             When<FormSetting>(f =>
             {
                 Get<TextBox>(f, "textBox_GridBackColor").Text = "FF102030";
-                Get<DataGridView>(f, "dataGridView_Task").Rows.Add("Backup", "/bin/echo", "FFFFFFFF", "FF000000", "FFC0C0C0", "0", "0", "False", "", "", "", "", "");
+                Get<DataGridView>(f, "dataGridView_Task").Rows.Add("Backup", "/bin/echo");
                 Get<CheckBox>(f, "checkBox_Network").Checked = true;
                 Get<TextBox>(f, "textBox_HostName").Text = "Default\r\nPC2";
                 Get<Button>(f, "button_OK").PerformClick();

@@ -184,6 +184,8 @@ namespace FriioTaskScheduler.Tests
             {
                 Fill(f, "ニュース", 0, Tomorrow.AddHours(21), "21:30");
                 Type(f, "userControl_TimeBox_Start", "22:00");
+                UserControl_TimeBox start = Get<UserControl_TimeBox>(f, "userControl_TimeBox_Start");
+                Call(start, "vScrollBar_Time_Scroll", start, new ScrollEventArgs(ScrollEventType.SmallDecrement, 1, 0));
                 cmd[0] = Get<UserControl_TimeBox>(f, "userControl_TimeBox_End").Time.ToString("HH:mm");
                 Type(f, "userControl_TimeBox_End", "23:15");
                 cmd[1] = Get<TextBox>(f, "textBox_Cmd").Text;
@@ -192,9 +194,9 @@ namespace FriioTaskScheduler.Tests
                 Get<Button>(f, "button_Cancel").PerformClick();
             });
             Click(main, "ToolStripMenuItem_DataGrid_Add_Click");
-            Assert.Equal("22:30", cmd[0]);
-            Assert.EndsWith("-r 75 -c 27", cmd[1]);
-            Assert.Equal("00:00", cmd[2]);
+            Assert.Equal("22:31", cmd[0]);
+            Assert.EndsWith("-r 74 -c 27", cmd[1]);
+            Assert.Equal("00:01", cmd[2]);
         }
 
         [Fact]
