@@ -59,6 +59,20 @@ namespace FriioTaskScheduler.Tests
             }
             main.Show();
             Get<Timer>(main, "timer1").Enabled = false;
+
+            // 答える者のいないダイアログで止まらないように、10 秒開いたままのものはキャンセルする
+            Timer watchdog = new Timer();
+            watchdog.Interval = 10000;
+            watchdog.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(x => x.Modal).ToArray())
+                {
+                    f.DialogResult = DialogResult.Cancel;
+                }
+            };
+            Pending.Add(watchdog);
+            watchdog.Disposed += (s, e) => Pending.Remove(watchdog);
+            watchdog.Start();
             return main;
         }
 
