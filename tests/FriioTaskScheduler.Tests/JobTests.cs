@@ -246,6 +246,7 @@ namespace FriioTaskScheduler.Tests
             }
             finally
             {
+                Get<ContextMenuStrip>(main, "contextMenuStrip_DataGridView").Close();
                 foreach (System.Diagnostics.Process p in System.Diagnostics.Process.GetProcessesByName("FriioView"))
                 {
                     p.Kill();
