@@ -173,9 +173,9 @@ namespace FriioTaskScheduler.Tests
         }
 
         // 保存されたタスク
-        public static TaskScheduler.Task Saved(string name, string host = null)
+        public static TaskScheduler.Task Saved(string name)
         {
-            return (host == null ? new TaskScheduler.ScheduledTasks() : new TaskScheduler.ScheduledTasks(@"\\" + host)).OpenTask(name);
+            return new TaskScheduler.ScheduledTasks().OpenTask(name);
         }
 
         // 明日 21:00 から 30 分の「ニュース」の予約を、プログラムを通さずに host のタスク スケジューラに置く
