@@ -1044,7 +1044,7 @@ namespace FrrioTaskScheduler
             string zone = comboBox_FriioZone.Text;
             Settings tmp = new Settings();
             tmp._SETTING_FRIIOPATH = textBox_FriioPath.Text;
-            ClassFriioINI INI = new ClassFriioINI(tmp, _NetSet._DEFAULT_HOST_NAME ?? "Default");
+            ClassFriioINI INI = new ClassFriioINI(tmp, _NetSet._DEFAULT_HOST_NAME);
 
             comboBox_FriioZone.Items.Clear();
             if (INI.Section != null)
