@@ -259,10 +259,13 @@ namespace FriioTaskScheduler.Tests
         {
             FormMain main = Start();
             NotifyIcon icon = Get<NotifyIcon>(main, "notifyIcon1");
+            // 利用者が最小化するときと同じに、プログラムが自分のアクティブ化を受け取ってから最小化する
+            bool active = false;
+            main.Activated += (s, e) => active = true;
             main.Activate();
-            Wait(() => main.ContainsFocus);
+            Wait(() => active);
             main.WindowState = FormWindowState.Minimized;
-            Wait(() => !main.Visible);
+            Wait(() => !main.Visible && icon.Visible);
             Assert.False(main.Visible);
             Assert.True(icon.Visible);
 
