@@ -253,11 +253,13 @@ namespace FrrioTaskScheduler
       int No = CAL.ArrayList_Name_IndexOf(name,Set._SETTING_TASK,true);
       if(No == -1)
       {
+        _ScheduledTasks.Dispose();
         return "タスク名が登録されていません";
       }
       string FileName = CAL.ArrayList_Get(No,1,Set._SETTING_TASK);
       if(FileName == "")
       {
+        _ScheduledTasks.Dispose();
         return "タスクの実行ファイルが登録されていません";
       }
 
@@ -271,6 +273,7 @@ namespace FrrioTaskScheduler
         }
         catch(System.ArgumentException)
         {
+          _ScheduledTasks.Dispose();
           return "タスクにアクセス出来ませんでした";
         }
       }
@@ -481,7 +484,8 @@ namespace FrrioTaskScheduler
             DateTime TrueEndTime = Get_DataGridView_TrueEndTime(dataGridView1.Rows[Row],name);
 
             if((StartTime.CompareTo(TrueStartTime) <= 0 && EndTime.CompareTo(TrueStartTime) >= 0) ||
-              (TrueEndTime.CompareTo(StartTime) >= 0 && TrueEndTime.CompareTo(EndTime) <= 0))
+              (TrueEndTime.CompareTo(StartTime) >= 0 && TrueEndTime.CompareTo(EndTime) <= 0) ||
+              (TrueStartTime.CompareTo(StartTime) <= 0 && TrueEndTime.CompareTo(EndTime) >= 0))
             {
               ret = Get_DataGridViewRow_TrueStartTime(dataGridView1.Rows[Row],name).ToString("yy/MM/dd(ddd) HH:mm") + " 開始予定の\n" +
                     dataGridView1.Rows[Row].Cells[3].Value.ToString() + "\nと時間が重複しています！";
@@ -646,7 +650,10 @@ namespace FrrioTaskScheduler
       if(StartTime.CompareTo(DateTime.Now) < 0)
       {
         //過去なら次の日に移動する！！
-        StartTime = StartTime.AddDays(7);
+        do
+        {
+          StartTime = StartTime.AddDays(1);
+        } while(Check_NextStartTime((int)WeekDays,(int)StartTime.DayOfWeek) == false);
       }    
       return StartTime;
     }
@@ -1204,7 +1211,7 @@ namespace FrrioTaskScheduler
     private string IPEG_Substring(string cmd,string find)
     {
       int findLen = find.Length;
-      return cmd.Substring(cmd.IndexOf(find) + findLen,cmd.Length - findLen);
+      return cmd.Substring(cmd.IndexOf(find) + findLen);
     }
 
     private DateTime IPEG_Time_Substring(string sYear,string sMon,string sDay,string sTime)
@@ -1430,8 +1437,11 @@ namespace FrrioTaskScheduler
       }
 
       //戻る
-      timer_RefreshTask.Interval = Set._SETTING_AUTO_REFRESH * 1000 * 60;
-      timer_RefreshTask.Enabled = true;
+      if(Set._SETTING_AUTO_REFRESH > 0)
+      {
+        timer_RefreshTask.Interval = Set._SETTING_AUTO_REFRESH * 1000 * 60;
+        timer_RefreshTask.Enabled = true;
+      }
       RefreshNow = false;
     }
 
@@ -1571,6 +1581,7 @@ namespace FrrioTaskScheduler
                     {
                       s[2] = ss + t.Comment + ".ts";
                     }
+                    rkWMC.Close();
                   }
                 }
                 catch
@@ -1781,7 +1792,7 @@ namespace FrrioTaskScheduler
 
           //時間は基本的に予測開始時刻が表示される、ただし無効にしたタスクは時間が表示出来ないので、直前に開始
           //した時間を表示している
-          if(s[0] == "true")
+          if(s[6] == "false")
           {            
             //有効
             FirstStartTime = GridData_NextRunTime(t);
@@ -1980,7 +1991,7 @@ namespace FrrioTaskScheduler
     private void this_activate()
     {
       int FormHandle = GetWindowThreadProcessId(GetForegroundWindow(),IntPtr.Zero);
-      int ThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
+      int ThreadId = AppDomain.GetCurrentThreadId();
       AttachThreadInput(ThreadId,FormHandle,true);
       this.Activate();
       AttachThreadInput(ThreadId,FormHandle,false);

@@ -19,7 +19,7 @@ namespace FrrioTaskScheduler
             try
             {
                 Set = s;
-                string dirInfo2 = new FileInfo(Set._SETTING_FRIIOPATH).DirectoryName;
+                string dirInfo2 = ((Set._SETTING_FRIIOPATH != null) && (Set._SETTING_FRIIOPATH != "")) ? new FileInfo(Set._SETTING_FRIIOPATH).DirectoryName : "";
                 if ((name != "Default") && (name != ""))
                 {
                     dirInfo2 = "\\\\" + name + "\\" + dirInfo2;

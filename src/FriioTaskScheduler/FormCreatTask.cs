@@ -1133,11 +1133,11 @@ namespace FrrioTaskScheduler
                 #region -fオプション部分
                 if (Set._SETTING_AUTO_ADD_TIMESTAMP && radioButton_Schedule_Once.Checked == true)
                 {
-                    Cmd = Cmd + "-f " + textBox_Name.Text + "_" + Make_Task_StartDayTime_NotMargin().ToString("yyMMdd-HHmm") + ".ts ";
+                    Cmd = Cmd + "-f \"" + textBox_Name.Text + "_" + Make_Task_StartDayTime_NotMargin().ToString("yyMMdd-HHmm") + ".ts\" ";
                 }
                 else
                 {
-                    Cmd = Cmd + "-f " + textBox_Name.Text + ".ts ";
+                    Cmd = Cmd + "-f \"" + textBox_Name.Text + ".ts\" ";
                 }
                 #endregion
                 Cmd = Cmd + "-r "+ Set_RecTime_Margin(userControl_TimeBox_Rec.TimeHour*60+userControl_TimeBox_Rec.TimeMin);
@@ -1346,6 +1346,7 @@ namespace FrrioTaskScheduler
                         comboBox_FriioDevice.Text = Set._DEFAULT_FRIIO_DEVICE.ToString();
                         break;
                     case CreateTaskMode.EDIT:
+                        comboBox_Task.SelectedIndex = comboBox_Task.FindStringExact(TaskName);
                         comboBox_Task.Enabled = false;
                         if (tmp == true)
                         {
@@ -1520,6 +1521,7 @@ namespace FrrioTaskScheduler
             {
                 tmp = f.monthCalendar1.SelectionStart.ToString(DATE_FORMAT);
             }
+            f.Dispose();
 
             return tmp;
         }

@@ -665,6 +665,7 @@ namespace FrrioTaskScheduler
             this.dataGridView_Task.RowTemplate.Height = 21;
             this.dataGridView_Task.Size = new System.Drawing.Size(516, 276);
             this.dataGridView_Task.TabIndex = 0;
+            this.dataGridView_Task.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dataGridView_CellValidating);
             // 
             // Column_Task_Name
             // 
@@ -778,6 +779,7 @@ namespace FrrioTaskScheduler
             this.dataGridView_iEPG.RowTemplate.Height = 21;
             this.dataGridView_iEPG.Size = new System.Drawing.Size(516, 276);
             this.dataGridView_iEPG.TabIndex = 0;
+            this.dataGridView_iEPG.CellValidating += new System.Windows.Forms.DataGridViewCellValidatingEventHandler(this.dataGridView_CellValidating);
             // 
             // Column_iEPG_Name
             // 
@@ -1062,6 +1064,16 @@ namespace FrrioTaskScheduler
             if (_NetSet != null)
             {
                 Refresh_Zone();
+            }
+        }
+
+        // ","は設定の区切りなので、タスク・iEPGの名前やパスには入れられない
+        private void dataGridView_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+        {
+            if (Convert.ToString(e.FormattedValue).IndexOf(',') > -1)
+            {
+                MessageBox.Show("「,」は名前やパスに使えません", "設定エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                e.Cancel = true;
             }
         }
         #endregion

@@ -34,9 +34,10 @@ namespace FrrioTaskScheduler
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(NetSetting));
-                var stream = new FileStream(sFileName, FileMode.Open);
-                setting = (NetSetting)serializer.Deserialize(stream);
-                stream.Close();
+                using (var stream = new FileStream(sFileName, FileMode.Open))
+                {
+                    setting = (NetSetting)serializer.Deserialize(stream);
+                }
             }
             catch
             {

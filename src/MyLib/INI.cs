@@ -72,7 +72,7 @@ namespace MyLib.INI
 
         public string GetKeyWord(string section, string key)
         {
-            foreach (KeyValuePair<string, string> kv in ReadSection(section))
+            foreach (KeyValuePair<string, string> kv in ReadSection(section) ?? new List<KeyValuePair<string, string>>())
             {
                 if (kv.Key == key)
                 {

@@ -68,9 +68,10 @@ namespace MyLib.Settings
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(Settings));
-                var stream = new FileStream(sFileName, FileMode.Open);
-                setting = (Settings)serializer.Deserialize(stream);
-                stream.Close();
+                using (var stream = new FileStream(sFileName, FileMode.Open))
+                {
+                    setting = (Settings)serializer.Deserialize(stream);
+                }
             }
             catch
             {

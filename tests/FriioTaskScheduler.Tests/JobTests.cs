@@ -53,12 +53,33 @@ namespace FriioTaskScheduler.Tests
         public void AddReservation_MakesFriioTask()
         {
             FormMain main = Start();
-            Reserve(main, "ニュース");
+            Reserve(main, "ニュース 7");
 
-            Assert.Equal(new[] { "true", Tomorrow.AddHours(21).ToString("yy/MM/dd(ddd) HH:mm"), "30分", "ニュース", "1回", "NHK総合" },
+            Assert.Equal(new[] { "true", Tomorrow.AddHours(21).ToString("yy/MM/dd(ddd) HH:mm"), "30分", "ニュース 7", "1回", "NHK総合" },
                 Row(main, 0).Take(6));
             Assert.Equal("Friio(0)", Row(main, 0)[7]);
-            Assert.Equal("-f ニュース.ts -r 30 -c 27", Saved("Friio(0)").Parameters);
+            Assert.Equal("-f \"ニュース 7.ts\" -r 30 -c 27", Saved("Friio(0)").Parameters);
+
+            // FriioView のパスが未設定なら、実行ファイルの横の channels.ini を読む
+            main.Close();
+            string ini = Path.Combine(Bin, "channels.ini");
+            File.Copy(Path.Combine(Path.GetDirectoryName(FriioView), "channels.ini"), ini, true);
+            string ch = null;
+            try
+            {
+                main = Restart(s => s._SETTING_FRIIOPATH = "");
+                When<FormCreatTask>(f =>
+                {
+                    ch = Get<ComboBox>(f, "comboBox_CH").Items[0].ToString();
+                    Get<Button>(f, "button_Cancel").PerformClick();
+                });
+                Click(main, "ToolStripMenuItem_DataGrid_Add_Click");
+            }
+            finally
+            {
+                File.Delete(ini);
+            }
+            Assert.Equal("NHK総合", ch);
         }
 
         [Fact]
@@ -86,13 +107,15 @@ namespace FriioTaskScheduler.Tests
         [Fact]
         public void EditReservation_SavesWeeklyDays()
         {
-            FormMain main = Start();
+            FormMain main = Start(s => s._SETTING_TASK.Add("Friio2," + FriioView + ",FFFFFFFF,FF000000,FFC0C0C0,0,0,True,,,,,"));
             Reserve(main, "ニュース");
+            // 最後に予約したのが別の Friio の項目でも、編集するタスクの項目を選ぶ
+            Get<MyLib.Settings.Settings>(main, "Set")._DEFAULT_REC_TASK = 1;
             Select(main, 0);
             string[] shown = null;
             When<FormCreatTask>(f =>
             {
-                shown = new[] { Get<TextBox>(f, "textBox_Name").Text, Get<ComboBox>(f, "comboBox_CH").Text, Get<ComboBox>(f, "comboBox_StartTime").Text };
+                shown = new[] { Get<ComboBox>(f, "comboBox_Task").Text, Get<TextBox>(f, "textBox_Name").Text, Get<ComboBox>(f, "comboBox_CH").Text, Get<ComboBox>(f, "comboBox_StartTime").Text };
                 Get<RadioButton>(f, "radioButton_Schedule_Week").Checked = true;
                 Get<CheckBox>(f, "checkBox_Week_Mon").Checked = true;
                 Get<CheckBox>(f, "checkBox_Week_Wed").Checked = true;
@@ -101,11 +124,28 @@ namespace FriioTaskScheduler.Tests
             });
             Click(main, "ToolStripMenuItem_DataGrid_Edit_Click");
 
-            Assert.Equal(new[] { "ニュース", "NHK総合", Tomorrow.ToString("yyyy/MM/dd(ddd)") }, shown);
+            Assert.Equal(new[] { "Friio", "ニュース", "NHK総合", Tomorrow.ToString("yyyy/MM/dd(ddd)") }, shown);
             // 毎週にすると開始日の曜日にもチェックが入る
             string days = "日月火水木金土";
             Assert.Equal(string.Join(",", days.Where((d, i) => d == '月' || d == '水' || i == (int)Tomorrow.DayOfWeek)), Row(main, 0)[4]);
             Assert.Equal("60分", Row(main, 0)[2]);
+
+            // 有効なタスクの開始日はタスク スケジューラの次回実行日時から取る
+            TaskScheduler.Task t = Saved("Friio(0)");
+            TaskScheduler.WeeklyTrigger w = (TaskScheduler.WeeklyTrigger)t.Triggers[0];
+            w.BeginDate = Tomorrow.AddDays(3);
+            w.WeekDays = (TaskScheduler.DaysOfTheWeek)0x7F;
+            t.Save();
+            Click(main, "ToolStripMenuItem_DataGrid_Refresh_Click");
+            Select(main, 0);
+            string day = null;
+            When<FormCreatTask>(f =>
+            {
+                day = Get<ComboBox>(f, "comboBox_StartTime").Text;
+                Get<Button>(f, "button_Cancel").PerformClick();
+            });
+            Click(main, "ToolStripMenuItem_DataGrid_Edit_Click");
+            Assert.Equal(Tomorrow.AddDays(3).ToString("yyyy/MM/dd(ddd)"), day);
         }
 
         [Fact]
@@ -149,21 +189,40 @@ namespace FriioTaskScheduler.Tests
             Wait(() => Rows(main) > 0);
             Assert.Equal(1, Rows(main));
             Assert.Equal(5 * 60 * 1000, Get<Timer>(main, "timer_RefreshTask").Interval);
+
+            // 自動更新を 0 にしたら、次の時刻で止まる
+            Get<MyLib.Settings.Settings>(main, "Set")._SETTING_AUTO_REFRESH = 0;
+            Call(main, "timer_RefreshTask_Tick", main, EventArgs.Empty);
+            Assert.False(Get<Timer>(main, "timer_RefreshTask").Enabled);
         }
 
         [Fact]
         public void Setting_SavesAndApplies()
         {
-            FormMain main = Start();
+            // 壊れた設定ファイルは初期値で読み、保存で書き直す
+            Clean();
+            File.WriteAllText(Path.Combine(Bin, "Setting_Default.xml"), "<");
+            File.WriteAllText(Path.Combine(Bin, "NetSetting.xml"), "<");
+            FormMain main = Restart();
+            string message = null;
             When<FormSetting>(f =>
             {
                 Get<TextBox>(f, "textBox_GridBackColor").Text = "FF102030";
-                Get<DataGridView>(f, "dataGridView_Task").Rows.Add("Backup", "/bin/echo");
+                DataGridView g = Get<DataGridView>(f, "dataGridView_Task");
+                g.Rows.Add("Backup", "/bin/echo");
+                // "," は区切りなので入れられない
+                g.CurrentCell = g.Rows[1].Cells[1];
+                g.BeginEdit(false);
+                g.EditingControl.Text = "/bin/a,b";
+                WhenMessage(m => message = m, DialogResult.OK);
+                g.EndEdit();
+                g.CancelEdit();
                 Get<CheckBox>(f, "checkBox_Network").Checked = true;
                 Get<TextBox>(f, "textBox_HostName").Text = "Default\r\nPC2";
                 Get<Button>(f, "button_OK").PerformClick();
             });
             Click(main, "ToolStripMenuItem_DataGrid_Setting_Click");
+            Assert.Equal("「,」は名前やパスに使えません", message);
             Assert.Equal(Color_Of("FF102030"), Get<DataGridView>(main, "dataGridView1").BackgroundColor.ToArgb());
             Assert.Equal(new[] { "Default", "PC2" }, Get<ToolStripMenuItem>(main, "ToolStripMenuItem_Change_PC").DropDownItems.Cast<ToolStripItem>().Select(x => x.Text));
 

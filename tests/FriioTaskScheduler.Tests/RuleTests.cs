@@ -57,6 +57,11 @@ namespace FriioTaskScheduler.Tests
             });
             Click(main, "ToolStripMenuItem_DataGrid_Add_Click");
             Assert.EndsWith("と時間が重複しています！", Refused(main, f => Type(f, "userControl_TimeBox_Start", "21:10")));
+            Assert.EndsWith("と時間が重複しています！", Refused(main, f =>
+            {
+                Type(f, "userControl_TimeBox_Start", "21:05");
+                Type(f, "userControl_TimeBox_End", "21:25");
+            }));
             Assert.Equal("", Refused(main, f => Get<CheckBox>(f, "checkBox_Disabled").Checked = true));
             Assert.Equal(2, Rows(main));
         }
@@ -103,7 +108,7 @@ namespace FriioTaskScheduler.Tests
             });
             Click(main, "ToolStripMenuItem_DataGrid_Add_Click");
 
-            Assert.Equal("-f ニュース_" + Tomorrow.ToString("yyMMdd") + "-2100.ts -r 75 -c 26 -d 10 -x -e -n -o 2", Saved("Friio(0)").Parameters);
+            Assert.Equal("-f \"ニュース_" + Tomorrow.ToString("yyMMdd") + "-2100.ts\" -r 75 -c 26 -d 10 -x -e -n -o 2", Saved("Friio(0)").Parameters);
             string[] row = Row(main, 0);
             Assert.Equal(new[] { "75分", "NHK教育", "22:15", "2" }, new[] { row[2], row[5], row[9], row[10] });
         }
@@ -124,7 +129,7 @@ namespace FriioTaskScheduler.Tests
             TaskScheduler.WeeklyTrigger w = (TaskScheduler.WeeklyTrigger)Saved("Friio(0)").Triggers[0];
             Assert.Equal(TaskScheduler.DaysOfTheWeek.Sunday, w.WeekDays);
             Assert.Equal(new[] { 23, 57 }, new[] { (int)w.StartHour, (int)w.StartMinute });
-            Assert.Equal("-f ニュース.ts -r 35 -c 27", Saved("Friio(0)").Parameters);
+            Assert.Equal("-f \"ニュース.ts\" -r 35 -c 27", Saved("Friio(0)").Parameters);
         }
 
         [Fact]
@@ -239,6 +244,7 @@ namespace FriioTaskScheduler.Tests
             Assert.Equal(new[] { "東京", "大阪" }, ini.GetAllSection());
             Assert.Equal(new[] { "Error" }, ini.GetAllKey("北海道"));
             Assert.Equal("毎日放送", ini.GetKeyWord("大阪", "16"));
+            Assert.Equal("", ini.GetKeyWord("北海道", "16"));
         }
     }
 }
