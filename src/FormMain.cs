@@ -256,7 +256,7 @@ namespace FrrioTaskScheduler
         _ScheduledTasks.Dispose();
         return "タスク名が登録されていません";
       }
-      string FileName = CAL.ArrayList_Get(No,1,Set._SETTING_TASK);
+      string FileName = CAL.ArrayList_Get(No,(int)SETTING_TASK.PATH,Set._SETTING_TASK);
       if(FileName == "")
       {
         _ScheduledTasks.Dispose();
@@ -379,7 +379,7 @@ namespace FrrioTaskScheduler
         }
         else
         {
-          name = s[1];
+          name = s[(int)EditTaskData.TASK_NAME];
         }
         string Result = this.CreateTask(name,f,c);
         if(Result != "")
@@ -458,7 +458,7 @@ namespace FrrioTaskScheduler
     private void Task_Del()
     {
       TaskScheduler.ScheduledTasks _ScheduledTasks = GoComputer(_PC_NAME);
-      string name = dataGridView1.SelectedRows[0].Cells[7].Value.ToString();        
+      string name = dataGridView1.SelectedRows[0].Cells[(int)GridData.NAME].Value.ToString();        
 
       if(_ScheduledTasks != null)
       {
@@ -475,10 +475,10 @@ namespace FrrioTaskScheduler
       for(int Row = 0;Row < dataGridView1.Rows.Count;Row++)
       {
         string name = Get_DataGridView_TaskName(dataGridView1.Rows[Row]);
-        if(dataGridView1.Rows[Row].Cells[0].Value.ToString() == "true" &&
+        if(dataGridView1.Rows[Row].Cells[(int)GridData.ENABLE].Value.ToString() == "true" &&
             CAL.ArrayList_FriioTask_IndexOf(name,Set._SETTING_TASK) == true)
         {
-          if(TaskName != dataGridView1.Rows[Row].Cells[7].Value.ToString())
+          if(TaskName != dataGridView1.Rows[Row].Cells[(int)GridData.NAME].Value.ToString())
           {
             DateTime TrueStartTime = Get_DataGridViewRow_TrueStartTime(dataGridView1.Rows[Row],name);
             DateTime TrueEndTime = Get_DataGridView_TrueEndTime(dataGridView1.Rows[Row],name);
@@ -488,7 +488,7 @@ namespace FrrioTaskScheduler
               (TrueStartTime.CompareTo(StartTime) <= 0 && TrueEndTime.CompareTo(EndTime) >= 0))
             {
               ret = Get_DataGridViewRow_TrueStartTime(dataGridView1.Rows[Row],name).ToString("yy/MM/dd(ddd) HH:mm") + " 開始予定の\n" +
-                    dataGridView1.Rows[Row].Cells[3].Value.ToString() + "\nと時間が重複しています！";
+                    dataGridView1.Rows[Row].Cells[(int)GridData.COMMENT].Value.ToString() + "\nと時間が重複しています！";
               break;
             }
           }
@@ -520,7 +520,7 @@ namespace FrrioTaskScheduler
       }
 
       //現在毎週か、一回限りか
-      if(CAL.ArrayList_FriioTask_IndexOf(CAL.ArrayList_Get(No,0,Set._SETTING_TASK),Set._SETTING_TASK) == true)
+      if(CAL.ArrayList_FriioTask_IndexOf(CAL.ArrayList_Get(No,(int)SETTING_TASK.NAME,Set._SETTING_TASK),Set._SETTING_TASK) == true)
       {
         //friioだったらコメント
         if(f.Task_Name == "")
@@ -911,7 +911,7 @@ namespace FrrioTaskScheduler
         {
           //画面に表示する値を格納する配列
           //有効、次回予定日時、録画時間、コメント、タイプ、チャンネル、前回実行日時、タスク名、ステータス、終了時刻、デバイス
-          string [] data = new string[11];
+          string [] data = new string[(int)GridData.MAX];
           
           //タスク、1タスクの読み込み
           TaskScheduler.Task t= _ScheduledTasks.OpenTask(tn); 
@@ -927,12 +927,12 @@ namespace FrrioTaskScheduler
               //この設定タスク名でないと現在のタスクスケジュールからタスク名を取得出来る方がある
               string Name = this.Chenge_TaskNameToSettingName(GridData_Name(t));
 
-              data[0] = GridData_Enable(t);
+              data[(int)GridData.ENABLE] = GridData_Enable(t);
 
               //時間は基本的に予測開始時刻が表示される、ただし無効にしたタスクは時間が表示出来ないので、直前に開始
               //した時間を表示している
               DateTime NextTime = new DateTime();
-              if(data[0] == "true")
+              if(data[(int)GridData.ENABLE] == "true")
               {
                 //有効
                 NextTime = GridData_NextRunTime(t);
@@ -944,7 +944,7 @@ namespace FrrioTaskScheduler
                 NextTime = GridData_NextRunTime_Etc(t);
               }
               
-              data[1] = Check_TaskViewStartTime(NextTime,Name).ToString("yy/MM/dd(ddd) HH:mm");
+              data[(int)GridData.NEXT_TIME] = Check_TaskViewStartTime(NextTime,Name).ToString("yy/MM/dd(ddd) HH:mm");
 
               int DurationMin = 0; 
               DurationMin = GridData_Duration(t);
@@ -954,24 +954,24 @@ namespace FrrioTaskScheduler
               EndTime = Check_TaskViewEndTime(EndTime,Name);
               if(DurationMin > 0)
               {
-                data[2] = Check_TaskViewRecTime(GridData_Duration(t),Name).ToString() + "分";
-                data[9] = EndTime.ToString("HH:mm");
+                data[(int)GridData.DURATION] = Check_TaskViewRecTime(GridData_Duration(t),Name).ToString() + "分";
+                data[(int)GridData.END_TIME] = EndTime.ToString("HH:mm");
               }
               else
               {
-                data[2] = "";
-                data[9] = "";
+                data[(int)GridData.DURATION] = "";
+                data[(int)GridData.END_TIME] = "";
               }
-              data[3] = GridData_Comment(t);
-              data[4] = GridData_Type(t);
-              data[5] = GridData_CH(t,friioini);
-              data[6] = Check_TaskViewStartTime(GridData_RecentRunTime(t),tn).ToString("yy/MM/dd(ddd) HH:mm");
-              data[7] = GridData_Name(t);
-              data[8] = GridData_Status(t);
-              data[10] = GridData_Device(t);
+              data[(int)GridData.COMMENT] = GridData_Comment(t);
+              data[(int)GridData.TYPE] = GridData_Type(t);
+              data[(int)GridData.CH] = GridData_CH(t,friioini);
+              data[(int)GridData.RECENT_RUN_TIME] = Check_TaskViewStartTime(GridData_RecentRunTime(t),tn).ToString("yy/MM/dd(ddd) HH:mm");
+              data[(int)GridData.NAME] = GridData_Name(t);
+              data[(int)GridData.STATUS] = GridData_Status(t);
+              data[(int)GridData.DEVICE] = GridData_Device(t);
               
               dataGridView1.Rows.Add(data);
-              if(data[0] == "true")
+              if(data[(int)GridData.ENABLE] == "true")
               {
                 dataGridView1.Rows[RowNo].DefaultCellStyle.BackColor = GridData_Color(i,SETTING_TASK.BACK_COLOR,System.Drawing.Color.LightGray);
               }
@@ -1008,7 +1008,7 @@ namespace FrrioTaskScheduler
       int No = CAL.ArrayList_Name_IndexOf(name,Set._SETTING_TASK,false);
       if(No > -1 && ret != (new DateTime()))
       {        
-        ret = ret.AddMinutes(Convert.ToInt32(CAL.ArrayList_Get(No,5,Set._SETTING_TASK)));
+        ret = ret.AddMinutes(Convert.ToInt32(CAL.ArrayList_Get(No,(int)SETTING_TASK.STRAT_TIME,Set._SETTING_TASK)));
       }      
       return ret;      
     }
@@ -1022,7 +1022,7 @@ namespace FrrioTaskScheduler
       int No = CAL.ArrayList_Name_IndexOf(name,Set._SETTING_TASK,false);
       if(No > -1 && ret != (new DateTime()))
       {
-        ret = ret.AddMinutes(Convert.ToInt32(CAL.ArrayList_Get(No,6,Set._SETTING_TASK)));
+        ret = ret.AddMinutes(Convert.ToInt32(CAL.ArrayList_Get(No,(int)SETTING_TASK.END_TIME,Set._SETTING_TASK)));
       }      
       return ret;
     }
@@ -1036,8 +1036,8 @@ namespace FrrioTaskScheduler
       int No = CAL.ArrayList_Name_IndexOf(name,Set._SETTING_TASK,false);
       if(No > -1 && ret > 0)
       {
-        ret += Convert.ToInt32(CAL.ArrayList_Get(No,5,Set._SETTING_TASK)) * (-1);
-        ret += Convert.ToInt32(CAL.ArrayList_Get(No,6,Set._SETTING_TASK));
+        ret += Convert.ToInt32(CAL.ArrayList_Get(No,(int)SETTING_TASK.STRAT_TIME,Set._SETTING_TASK)) * (-1);
+        ret += Convert.ToInt32(CAL.ArrayList_Get(No,(int)SETTING_TASK.END_TIME,Set._SETTING_TASK));
       }
 
       return ret;
@@ -1080,12 +1080,12 @@ namespace FrrioTaskScheduler
 
       try
       {
-        ret = Convert.ToDateTime(r.Cells[1].Value.ToString());
+        ret = Convert.ToDateTime(r.Cells[(int)GridData.NEXT_TIME].Value.ToString());
         string name = Chenge_TaskNameToSettingName(TaskName);
         int No = CAL.ArrayList_Name_IndexOf(name,Set._SETTING_TASK,false);
         if(No > -1 && ret != (new DateTime()))
         {
-          ret = ret.AddMinutes((Convert.ToInt32(CAL.ArrayList_Get(No,5,Set._SETTING_TASK)) * (-1)));
+          ret = ret.AddMinutes((Convert.ToInt32(CAL.ArrayList_Get(No,(int)SETTING_TASK.STRAT_TIME,Set._SETTING_TASK)) * (-1)));
         }      
       }
       catch
@@ -1104,14 +1104,14 @@ namespace FrrioTaskScheduler
         //終了時刻計算
         //これは終了時刻を記録時間から割り出すのでこんな表現になります
         //取得した録画開始時刻、に　終了時間、でたし後の時刻を作成
-        string st = r.Cells[1].Value.ToString().Remove(8);
+        string st = r.Cells[(int)GridData.NEXT_TIME].Value.ToString().Remove(8);
         string name2 = Chenge_TaskNameToSettingName(TaskName);
 
-        ret = Convert.ToDateTime( st + " " + r.Cells[9].Value.ToString());
+        ret = Convert.ToDateTime( st + " " + r.Cells[(int)GridData.END_TIME].Value.ToString());
         int No = CAL.ArrayList_Name_IndexOf(name2,Set._SETTING_TASK,false);
         if(No > -1 && ret != (new DateTime()))
         {
-          ret = ret.AddMinutes((Convert.ToInt32(CAL.ArrayList_Get(No,6,Set._SETTING_TASK)) * (-1)));
+          ret = ret.AddMinutes((Convert.ToInt32(CAL.ArrayList_Get(No,(int)SETTING_TASK.END_TIME,Set._SETTING_TASK)) * (-1)));
         }    
 
         //晦日を超えた終了時刻の場合は加算する
@@ -1136,7 +1136,7 @@ namespace FrrioTaskScheduler
     /// <returns></returns>
     private string Get_DataGridView_TaskName(DataGridViewRow r)
     {
-      string TaskName = r.Cells[7].Value.ToString();
+      string TaskName = r.Cells[(int)GridData.NAME].Value.ToString();
       return Chenge_TaskNameToSettingName(TaskName);
     }
 
@@ -1254,7 +1254,7 @@ namespace FrrioTaskScheduler
     {      
       for(int ln = 0;ln < dataGridView1.RowCount;ln++)
       {
-        string TaskName = dataGridView1[7,ln].Value.ToString();
+        string TaskName = dataGridView1[(int)GridData.NAME,ln].Value.ToString();
         if(TaskName.IndexOf(name + "(" + No + ")") > -1)
         {          
           return true;
@@ -1488,7 +1488,7 @@ namespace FrrioTaskScheduler
           //トレースメニューの作成変更は一旦選択タスクが存在する場合のみ行うように処理
           //一応タスク一覧は更新してあるけど仲為念
           //存在しない行を指定しようとしたらエラー出るやんけ
-          if(dataGridView1.SelectedRows[0].Cells[0].Value.ToString() == "true")
+          if(dataGridView1.SelectedRows[0].Cells[(int)GridData.ENABLE].Value.ToString() == "true")
           {
             ToolStripMenuItem_DataGrid_Enable.Text = S_String + "を無効";
           }
@@ -1540,11 +1540,11 @@ namespace FrrioTaskScheduler
     private void Task_Add(string TaskName)
     {
       this.DoNotRefresh = true;
-      string[] s = new string[13];
+      string[] s = new string[(int)EditTaskData.MAX];
 
-      s[1] = TaskName;
-      s[3] = DateTime.Now.AddMinutes(30).ToString("yy/MM/dd(ddd) HH:mm");
-      s[2] = "";
+      s[(int)EditTaskData.TASK_NAME] = TaskName;
+      s[(int)EditTaskData.START_TIME] = DateTime.Now.AddMinutes(30).ToString("yy/MM/dd(ddd) HH:mm");
+      s[(int)EditTaskData.CMD] = "";
 
       //行を選択時に、同列の場合は初期値を引く
       if(CAL.ArrayList_FriioTask_IndexOf(TaskName,Set._SETTING_TASK) == false)
@@ -1557,7 +1557,7 @@ namespace FrrioTaskScheduler
             TaskScheduler.ScheduledTasks _ScheduledTasks = GoComputer(_PC_NAME); 
             if(_ScheduledTasks != null)
             {
-              string name = dataGridView1.SelectedRows[0].Cells[7].Value.ToString();        
+              string name = dataGridView1.SelectedRows[0].Cells[(int)GridData.NAME].Value.ToString();        
               TaskScheduler.Task t= _ScheduledTasks.OpenTask(name);
               if(t != null)
               {
@@ -1565,11 +1565,11 @@ namespace FrrioTaskScheduler
                 {
                   //記録するところはラインで解析する
                   DateTime wk;
-                  wk = Convert.ToDateTime(dataGridView1.SelectedRows[0].Cells[1].Value.ToString().Substring(0,8) + " "
-                          + dataGridView1.SelectedRows[0].Cells[9].Value.ToString());
+                  wk = Convert.ToDateTime(dataGridView1.SelectedRows[0].Cells[(int)GridData.NEXT_TIME].Value.ToString().Substring(0,8) + " "
+                          + dataGridView1.SelectedRows[0].Cells[(int)GridData.END_TIME].Value.ToString());
                   wk = wk.AddMinutes(1);
-                  s[3] = wk.ToString("yy/MM/dd(ddd) HH:mm");       
-                  s[11] = t.Comment;
+                  s[(int)EditTaskData.START_TIME] = wk.ToString("yy/MM/dd(ddd) HH:mm");       
+                  s[(int)EditTaskData.COMMENT] = t.Comment;
 
                   //パスの指定を維持したままで。
                   RegistryKey rkWMC = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Friio");
@@ -1579,7 +1579,7 @@ namespace FrrioTaskScheduler
                     ss = (string)rkWMC.GetValue("SavePath");
                     if(ss != "")
                     {
-                      s[2] = ss + t.Comment + ".ts";
+                      s[(int)EditTaskData.CMD] = ss + t.Comment + ".ts";
                     }
                     rkWMC.Close();
                   }
@@ -1627,9 +1627,9 @@ namespace FrrioTaskScheduler
         if(CAL.ArrayList_FriioTask_IndexOf(DGVTaskName,Set._SETTING_TASK) == true)
         {
           //コメントが同じで、
-          if(dataGridView1.Rows[Row].Cells[3].Value.ToString() == FileName)
+          if(dataGridView1.Rows[Row].Cells[(int)GridData.COMMENT].Value.ToString() == FileName)
           {
-            if(dataGridView1.Rows[Row].Cells[5].Value.ToString().IndexOf(CH) > -1)
+            if(dataGridView1.Rows[Row].Cells[(int)GridData.CH].Value.ToString().IndexOf(CH) > -1)
             {
               //開始時刻が前後一つずれでも
               //書き込みが丸一日あるので・・・
@@ -1637,7 +1637,7 @@ namespace FrrioTaskScheduler
               if(MinTime.CompareTo(TrueStartTime) <= 0 && MaxTime.CompareTo(TrueStartTime) >= 0)
               {
                 //ヒットしたらループを抜ける
-                Ret = dataGridView1.Rows[Row].Cells[7].Value.ToString();
+                Ret = dataGridView1.Rows[Row].Cells[(int)GridData.NAME].Value.ToString();
                 break;
               }
             }
@@ -1669,21 +1669,21 @@ namespace FrrioTaskScheduler
         //一致するタスクが無い場合は新規登録で登録開始のFormを呼び出す
         this.DoNotRefresh = true;
 
-        string[] s = new string[13];
-        s[8] = CH;
+        string[] s = new string[(int)EditTaskData.MAX];
+        s[(int)EditTaskData.CH] = CH;
 
-        s[0] = FileName;
-        s[3] = StartTime.ToString();
-        s[5] = EndTime.ToString();
+        s[(int)EditTaskData.FILE_NAME] = FileName;
+        s[(int)EditTaskData.START_TIME] = StartTime.ToString();
+        s[(int)EditTaskData.END_TIME] = EndTime.ToString();
     
-        s[1] = "";
+        s[(int)EditTaskData.TASK_NAME] = "";
         //チェンネルを指定する為に入力するんだけど
         for(int i = 0;i < Set._SETTING_TASK.Count;i++)
         {
           if(CAL.ArrayList_FriioTask_IndexOf(i,Set._SETTING_TASK) == true)
           {
             //とりあえず配列の最初のタスクにしとこか
-            s[1] = CAL.ArrayList_Get(i,0,Set._SETTING_TASK);          
+            s[(int)EditTaskData.TASK_NAME] = CAL.ArrayList_Get(i,(int)SETTING_TASK.NAME,Set._SETTING_TASK);          
             break;
           }
         }
@@ -1704,7 +1704,7 @@ namespace FrrioTaskScheduler
           this.DoNotRefresh = true;
 
           TaskScheduler.ScheduledTasks _ScheduledTasks = GoComputer(_PC_NAME);
-          string[] s = new string[13];
+          string[] s = new string[(int)EditTaskData.MAX];
 
           ClassFriioINI friioini = new ClassFriioINI(Set,_PC_NAME);
           if(_ScheduledTasks != null)
@@ -1712,35 +1712,35 @@ namespace FrrioTaskScheduler
             TaskScheduler.Task t= _ScheduledTasks.OpenTask(TaskName);
             if(t != null)
             {                        
-              s[0] = t.Comment;
-              s[1] = t.Name;
-              s[6] = "false";
+              s[(int)EditTaskData.FILE_NAME] = t.Comment;
+              s[(int)EditTaskData.TASK_NAME] = t.Name;
+              s[(int)EditTaskData.ENABLE] = "false";
               if(this.GridData_Type(t) != "1回")
               {
-                s[7] = "true";
+                s[(int)EditTaskData.SCHEDULE] = "true";
               }
               else
               {
-                s[7] = "false";
+                s[(int)EditTaskData.SCHEDULE] = "false";
               }
             
-              s[3] = StartTime.ToString("yy/MM/dd(ddd) HH:mm");
+              s[(int)EditTaskData.START_TIME] = StartTime.ToString("yy/MM/dd(ddd) HH:mm");
               DateTime Wk = (DateTime)t.Triggers[0].EndDate;
               if(Wk.ToString("yyyy/MM/dd HH:mm") != "0001/01/01 00:00")
               {
-                s[4] = t.Triggers[0].EndDate.ToString("yy/MM/dd(ddd) HH:mm");
+                s[(int)EditTaskData.END_DATE] = t.Triggers[0].EndDate.ToString("yy/MM/dd(ddd) HH:mm");
               }
               else
               {
-                s[4] = "";
+                s[(int)EditTaskData.END_DATE] = "";
               }
-              s[5] = EndTime.ToString("yy/MM/dd(ddd) HH:mm");
+              s[(int)EditTaskData.END_TIME] = EndTime.ToString("yy/MM/dd(ddd) HH:mm");
 
-              s[9] = t.Triggers[0].ToString();
-              s[2] = t.Parameters;
-              s[8] = this.GridData_CH(t,friioini);
-              s[10] = this.GridData_Type(t);
-              s[12] = this.GridData_Device(t);
+              s[(int)EditTaskData.TRIGGERS] = t.Triggers[0].ToString();
+              s[(int)EditTaskData.CMD] = t.Parameters;
+              s[(int)EditTaskData.CH] = this.GridData_CH(t,friioini);
+              s[(int)EditTaskData.WEEK] = this.GridData_Type(t);
+              s[(int)EditTaskData.DEVICE] = this.GridData_Device(t);
               t.Dispose();          
             }
             else
@@ -1767,7 +1767,7 @@ namespace FrrioTaskScheduler
       this.DoNotRefresh = true;
 
       TaskScheduler.ScheduledTasks _ScheduledTasks = GoComputer(_PC_NAME);
-      string[] s = new string[13];
+      string[] s = new string[(int)EditTaskData.MAX];
 
       ClassFriioINI friioini = new ClassFriioINI(Set,_PC_NAME);
 
@@ -1776,23 +1776,23 @@ namespace FrrioTaskScheduler
         TaskScheduler.Task t= _ScheduledTasks.OpenTask(name);
         if(t != null)
         {                        
-          s[0] = t.Comment;
-          s[1] = t.Name;
-          s[6] = GridData_Enable(t) == "false" ? "true" : "false";
+          s[(int)EditTaskData.FILE_NAME] = t.Comment;
+          s[(int)EditTaskData.TASK_NAME] = t.Name;
+          s[(int)EditTaskData.ENABLE] = GridData_Enable(t) == "false" ? "true" : "false";
           if(this.GridData_Type(t) != "1回")
           {
-            s[7] = "true";
+            s[(int)EditTaskData.SCHEDULE] = "true";
           }
           else
           {
-            s[7] = "false";
+            s[(int)EditTaskData.SCHEDULE] = "false";
           }
           
           DateTime FirstStartTime = new DateTime();
 
           //時間は基本的に予測開始時刻が表示される、ただし無効にしたタスクは時間が表示出来ないので、直前に開始
           //した時間を表示している
-          if(s[6] == "false")
+          if(s[(int)EditTaskData.ENABLE] == "false")
           {            
             //有効
             FirstStartTime = GridData_NextRunTime(t);
@@ -1804,24 +1804,24 @@ namespace FrrioTaskScheduler
           }
           
           //タスクの値を表示中の値に置き換える
-          s[3] = Modify_AutoMargin_StartTime(FirstStartTime,s[1]).ToString("yy/MM/dd(ddd) HH:mm");
+          s[(int)EditTaskData.START_TIME] = Modify_AutoMargin_StartTime(FirstStartTime,s[(int)EditTaskData.TASK_NAME]).ToString("yy/MM/dd(ddd) HH:mm");
           DateTime Wk = (DateTime)t.Triggers[0].EndDate;
           if(Wk.ToString("yyyy/MM/dd HH:mm") != "0001/01/01 00:00")
           {
-            s[4] = t.Triggers[0].EndDate.ToString("yy/MM/dd(ddd) HH:mm");
+            s[(int)EditTaskData.END_DATE] = t.Triggers[0].EndDate.ToString("yy/MM/dd(ddd) HH:mm");
           }
           else
           {
-            s[4] = "";
+            s[(int)EditTaskData.END_DATE] = "";
           }
           DateTime EndTime = GridData_EndTime(FirstStartTime,GridData_Duration(t));
-          s[5] = Modify_AutoMargin_EndTime(EndTime,s[1]).ToString("yy/MM/dd(ddd) HH:mm");
+          s[(int)EditTaskData.END_TIME] = Modify_AutoMargin_EndTime(EndTime,s[(int)EditTaskData.TASK_NAME]).ToString("yy/MM/dd(ddd) HH:mm");
 
-          s[9] = t.Triggers[0].ToString();
-          s[2] = t.Parameters;
-          s[8] = this.GridData_CH(t,friioini);
-          s[10] = this.GridData_Type(t);
-          s[12] = this.GridData_Device(t);
+          s[(int)EditTaskData.TRIGGERS] = t.Triggers[0].ToString();
+          s[(int)EditTaskData.CMD] = t.Parameters;
+          s[(int)EditTaskData.CH] = this.GridData_CH(t,friioini);
+          s[(int)EditTaskData.WEEK] = this.GridData_Type(t);
+          s[(int)EditTaskData.DEVICE] = this.GridData_Device(t);
           t.Dispose();          
         }
         else
@@ -1841,12 +1841,12 @@ namespace FrrioTaskScheduler
     private void ToolStripMenuItem_DataGrid_Enable_Click(object sender,EventArgs e)
     {
       //選択しているタスク名を渡して有効無効状態を書き換える
-      Schedule_Change(dataGridView1.SelectedRows[0].Cells[7].Value.ToString());
+      Schedule_Change(dataGridView1.SelectedRows[0].Cells[(int)GridData.NAME].Value.ToString());
     }
 
     private void ToolStripMenuItem_DataGrid_Edit_Click(object sender,EventArgs e)
     {      
-      this.Creat_Task_Edit(dataGridView1.SelectedRows[0].Cells[7].Value.ToString());
+      this.Creat_Task_Edit(dataGridView1.SelectedRows[0].Cells[(int)GridData.NAME].Value.ToString());
     }
 
     private void ToolStripMenuItem_DataGrid_Del_Click(object sender,EventArgs e)
@@ -1863,7 +1863,7 @@ namespace FrrioTaskScheduler
         if(CAL.ArrayList_FriioTask_IndexOf(i,Set._SETTING_TASK) == true)
         {
           //とりあえず配列の最初のタスクにしとこか
-          TaskName = CAL.ArrayList_Get(i,0,Set._SETTING_TASK);
+          TaskName = CAL.ArrayList_Get(i,(int)SETTING_TASK.NAME,Set._SETTING_TASK);
           break;
         }
       }
@@ -1887,15 +1887,15 @@ namespace FrrioTaskScheduler
       //現行のタスク名と、過去作成のタスク名がある
       if(Set._SETTING_TASK.Count > 1)
       {
-        TaskName = CAL.ArrayList_Get(1,0,Set._SETTING_TASK);
+        TaskName = CAL.ArrayList_Get(1,(int)SETTING_TASK.NAME,Set._SETTING_TASK);
         //0番目のタスクは特別と理
         for(int i = 1;i < Set._SETTING_TASK.Count;i++)
         {
           //タスクのフルパスが配置されていなければ、腐念法師
           //また、配列下位から捜して、新規タスクが無い場合は旧来のみのタスクを配置する。
-          if(CAL.ArrayList_Get(i,1,Set._SETTING_TASK) != "")
+          if(CAL.ArrayList_Get(i,(int)SETTING_TASK.PATH,Set._SETTING_TASK) != "")
           {
-            TaskName = CAL.ArrayList_Get(i,0,Set._SETTING_TASK);
+            TaskName = CAL.ArrayList_Get(i,(int)SETTING_TASK.NAME,Set._SETTING_TASK);
             break;
           }
         }
@@ -2036,7 +2036,7 @@ namespace FrrioTaskScheduler
 
       //表示グリッド列設定
       dataGridView1.ColumnHeadersHeight = Set._COLUMN_HIGHT;
-      for(int i = 0;i < 11;i++)
+      for(int i = 0;i < (int)GridData.MAX;i++)
       {
         dataGridView1.Columns[i].Width = Set._COLUMN_WIDTH[i];
         if(Set._COLUMN_OLDER[i] != -1)
@@ -2074,7 +2074,7 @@ namespace FrrioTaskScheduler
 
       //表示グリッド列設定
       Set._COLUMN_HIGHT = dataGridView1.ColumnHeadersHeight;
-      for(int i = 0;i < 11;i++)
+      for(int i = 0;i < (int)GridData.MAX;i++)
       {
         Set._COLUMN_WIDTH[i] = dataGridView1.Columns[i].Width;
         if(dataGridView1.Columns[i].Visible == true)
@@ -2102,7 +2102,7 @@ namespace FrrioTaskScheduler
       }
       else
       {
-        Set._GRID_SORT_KEY = 1;
+        Set._GRID_SORT_KEY = (int)GridData.NEXT_TIME;
       }
       
       Set.SaveXml();

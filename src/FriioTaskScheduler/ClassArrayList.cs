@@ -153,12 +153,12 @@ namespace FrrioTaskScheduler
             {
                 if (b)
                 {
-                    if (String_Check(ArrayList_Get(i, 0, AL), s))
+                    if (String_Check(ArrayList_Get(i, (int)SETTING_TASK.NAME, AL), s))
                     {
                         return i;
                     }
                 }
-                else if (String_Check(s, ArrayList_Get(i, 0, AL)))
+                else if (String_Check(s, ArrayList_Get(i, (int)SETTING_TASK.NAME, AL)))
                 {
                     return i;
                 }
@@ -170,9 +170,9 @@ namespace FrrioTaskScheduler
         {
             for (int i = 0; i < AL.Count; i++)
             {
-                if (ArrayList_Get(i, 0, AL) == TaskName)
+                if (ArrayList_Get(i, (int)SETTING_TASK.NAME, AL) == TaskName)
                 {
-                    return Convert.ToBoolean(ArrayList_Get(i, 7, AL));
+                    return Convert.ToBoolean(ArrayList_Get(i, (int)SETTING_TASK.FRIIO_TASK, AL));
                 }
             }
             return false;
@@ -180,7 +180,7 @@ namespace FrrioTaskScheduler
 
         public bool ArrayList_FriioTask_IndexOf(int TaskNO, ArrayList AL)
         {
-            return Convert.ToBoolean(ArrayList_Get(TaskNO, 7, AL));
+            return Convert.ToBoolean(ArrayList_Get(TaskNO, (int)SETTING_TASK.FRIIO_TASK, AL));
         }
     }
 }

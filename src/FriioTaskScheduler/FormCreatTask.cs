@@ -821,7 +821,7 @@ namespace FrrioTaskScheduler
         {
             get
             {
-                return Task_Data[1];
+                return Task_Data[(int)EditTaskData.TASK_NAME];
             }
         }
 
@@ -1166,7 +1166,7 @@ namespace FrrioTaskScheduler
                 {
                     Cmd = Cmd + " -o " + Convert.ToInt32(comboBox_FriioDevice.Text);
                 }
-                String TaskPath = CAL.ArrayList_Get(CAL.ArrayList_Name_IndexOf(comboBox_Task.Text, Set._SETTING_TASK, false), 1, Set._SETTING_TASK);
+                String TaskPath = CAL.ArrayList_Get(CAL.ArrayList_Name_IndexOf(comboBox_Task.Text, Set._SETTING_TASK, false), (int)SETTING_TASK.PATH, Set._SETTING_TASK);
                 textBox_Cmd.Text = TaskPath + " " + Cmd;
 			}
 		}
@@ -1269,7 +1269,7 @@ namespace FrrioTaskScheduler
             this.Open_INI_File_AllKey();
 
             int i;
-            String TaskName = Chenge_TaskNameToSettingName(Task_Data[1]);
+            String TaskName = Chenge_TaskNameToSettingName(Task_Data[(int)EditTaskData.TASK_NAME]);
             comboBox_Task.Text = TaskName;
             bool tmp = false;
             try
@@ -1287,7 +1287,7 @@ namespace FrrioTaskScheduler
             {
                 if (tmp == CAL.ArrayList_FriioTask_IndexOf(j, Set._SETTING_TASK))
                 {
-                    comboBox_Task.Items.Add(CAL.ArrayList_Get(j, 0, Set._SETTING_TASK));
+                    comboBox_Task.Items.Add(CAL.ArrayList_Get(j, (int)SETTING_TASK.NAME, Set._SETTING_TASK));
                 }
             }
             // 登録されているタスクが1つ以上の時
@@ -1331,12 +1331,12 @@ namespace FrrioTaskScheduler
                         else
                         {
                             this.Text = "タスクの作成";
-                            textBox_Name.Text = Task_Data[2];
+                            textBox_Name.Text = Task_Data[(int)EditTaskData.CMD];
                         }
                         comboBox_CH.SelectedIndex = -1;
                         comboBox_CH.Text = "";
-                        comboBox_StartTime.Text = Convert.ToDateTime(Task_Data[3]).ToString(DATE_FORMAT);
-                        userControl_TimeBox_Start.Time = Convert.ToDateTime(Task_Data[3]);
+                        comboBox_StartTime.Text = Convert.ToDateTime(Task_Data[(int)EditTaskData.START_TIME]).ToString(DATE_FORMAT);
+                        userControl_TimeBox_Start.Time = Convert.ToDateTime(Task_Data[(int)EditTaskData.START_TIME]);
                         userControl_TimeBox_End.Time = userControl_TimeBox_Start.Time.AddMinutes(30);
                         userControl_TimeBox_Rec.TimeSpan = (userControl_TimeBox_End.Time - userControl_TimeBox_Start.Time);
                         checkBox_Enable_EndTime.Checked = Set._DEFAULT_END_DAY;
@@ -1351,28 +1351,28 @@ namespace FrrioTaskScheduler
                         if (tmp == true)
                         {
                             this.Text = "予約の編集";
-                            textBox_Name.Text = Task_Data[0];
+                            textBox_Name.Text = Task_Data[(int)EditTaskData.FILE_NAME];
                         }
                         else
                         {
                             this.Text = "タスクの編集";
-                            textBox_Name.Text = Task_Data[2];
+                            textBox_Name.Text = Task_Data[(int)EditTaskData.CMD];
                         }
 
-                        userControl_TimeBox_Start.Time = Convert.ToDateTime(Task_Data[3]);
-                        comboBox_StartTime.Text = Convert.ToDateTime(Task_Data[3]).ToString(DATE_FORMAT);
-                        if (Task_Data[4] != "")
+                        userControl_TimeBox_Start.Time = Convert.ToDateTime(Task_Data[(int)EditTaskData.START_TIME]);
+                        comboBox_StartTime.Text = Convert.ToDateTime(Task_Data[(int)EditTaskData.START_TIME]).ToString(DATE_FORMAT);
+                        if (Task_Data[(int)EditTaskData.END_DATE] != "")
                         {
                             checkBox_Enable_EndTime.Checked = true;
-                            comboBox_EndTime.Text = Convert.ToDateTime(Task_Data[4]).ToString(DATE_FORMAT);
+                            comboBox_EndTime.Text = Convert.ToDateTime(Task_Data[(int)EditTaskData.END_DATE]).ToString(DATE_FORMAT);
                         }
-                        userControl_TimeBox_End.Time = Convert.ToDateTime(Task_Data[5]);
+                        userControl_TimeBox_End.Time = Convert.ToDateTime(Task_Data[(int)EditTaskData.END_TIME]);
                         userControl_TimeBox_Rec.TimeSpan = userControl_TimeBox_End.Time - userControl_TimeBox_Start.Time;
-                        radioButton_Schedule_Week.Checked = Convert.ToBoolean(Task_Data[7]);
+                        radioButton_Schedule_Week.Checked = Convert.ToBoolean(Task_Data[(int)EditTaskData.SCHEDULE]);
                         // 毎週のチェックボックスにチェックを入れる
                         if (radioButton_Schedule_Week.Checked)
                         {
-                            String s = Task_Data[10];
+                            String s = Task_Data[(int)EditTaskData.WEEK];
                             checkBox_Week_Sun.Checked = (s.IndexOf("日") > -1);
                             checkBox_Week_Mon.Checked = (s.IndexOf("月") > -1);
                             checkBox_Week_Tue.Checked = (s.IndexOf("火") > -1);
@@ -1382,16 +1382,16 @@ namespace FrrioTaskScheduler
                             checkBox_Week_Sat.Checked = (s.IndexOf("土") > -1);
 
                         }
-                        i = comboBox_CH.FindStringExact(Task_Data[8]);
+                        i = comboBox_CH.FindStringExact(Task_Data[(int)EditTaskData.CH]);
                         comboBox_CH.SelectedIndex = i;
-                        checkBox_Exit.Checked = (Task_Data[2].IndexOf(" -x") > -1);
-                        checkBox_Error.Checked = (Task_Data[2].IndexOf(" -e") > -1);
-                        checkBox_Preview.Checked = (Task_Data[2].IndexOf(" -n") > -1);
-                        checkBox_Disabled.Checked = Convert.ToBoolean(Task_Data[6]);
+                        checkBox_Exit.Checked = (Task_Data[(int)EditTaskData.CMD].IndexOf(" -x") > -1);
+                        checkBox_Error.Checked = (Task_Data[(int)EditTaskData.CMD].IndexOf(" -e") > -1);
+                        checkBox_Preview.Checked = (Task_Data[(int)EditTaskData.CMD].IndexOf(" -n") > -1);
+                        checkBox_Disabled.Checked = Convert.ToBoolean(Task_Data[(int)EditTaskData.ENABLE]);
 
-                        if (Task_Data[12] != "")
+                        if (Task_Data[(int)EditTaskData.DEVICE] != "")
                         {
-                            comboBox_FriioDevice.Text = Task_Data[12];
+                            comboBox_FriioDevice.Text = Task_Data[(int)EditTaskData.DEVICE];
                         }
                         else
                         {
@@ -1400,7 +1400,7 @@ namespace FrrioTaskScheduler
                         break;
                     case CreateTaskMode.IEPG:
                         this.Text = "予約の作成";
-                        int j = ComboBox_CH_Find(Task_Data[8]);
+                        int j = ComboBox_CH_Find(Task_Data[(int)EditTaskData.CH]);
                         if (j != -1)
                         {
                             comboBox_CH.SelectedIndex = j;
@@ -1410,10 +1410,10 @@ namespace FrrioTaskScheduler
                             comboBox_CH.SelectedIndex = -1;
                             comboBox_CH.Text = "";
                         }
-                        textBox_Name.Text = Task_Data[0];
-                        comboBox_StartTime.Text = Convert.ToDateTime(Task_Data[3]).ToString(DATE_FORMAT);
-                        userControl_TimeBox_Start.Time = Convert.ToDateTime(Task_Data[3]);
-                        userControl_TimeBox_End.Time = Convert.ToDateTime(Task_Data[5]);
+                        textBox_Name.Text = Task_Data[(int)EditTaskData.FILE_NAME];
+                        comboBox_StartTime.Text = Convert.ToDateTime(Task_Data[(int)EditTaskData.START_TIME]).ToString(DATE_FORMAT);
+                        userControl_TimeBox_Start.Time = Convert.ToDateTime(Task_Data[(int)EditTaskData.START_TIME]);
+                        userControl_TimeBox_End.Time = Convert.ToDateTime(Task_Data[(int)EditTaskData.END_TIME]);
                         userControl_TimeBox_Rec.TimeSpan = (userControl_TimeBox_End.Time - userControl_TimeBox_Start.Time);
                         radioButton_Schedule_Once.Checked = true;
                         checkBox_Enable_EndTime.Checked = Set._DEFAULT_END_DAY;
@@ -1574,7 +1574,7 @@ namespace FrrioTaskScheduler
             {
                 label12.Text = "引数：";
                 label13.Text = "コメント:";
-                textBox_Comment.Text = comboBox_Task.Text + " " + Task_Data[11];
+                textBox_Comment.Text = comboBox_Task.Text + " " + Task_Data[(int)EditTaskData.COMMENT];
                 comboBox_CH.Visible = false;
                 label8.Visible = false;
                 userControl_TimeBox_End.Visible = false;
@@ -1588,7 +1588,7 @@ namespace FrrioTaskScheduler
                 label_FriioDevice.Visible = false;
             }
             int i= CAL.ArrayList_Name_IndexOf(comboBox_Task.Text, Set._SETTING_TASK, false);
-            if (i > -1 && CAL.ArrayList_Get(i, 1, Set._SETTING_TASK) != "")
+            if (i > -1 && CAL.ArrayList_Get(i, (int)SETTING_TASK.PATH, Set._SETTING_TASK) != "")
             {
                 button_OK.Enabled = true;
             }
