@@ -142,37 +142,37 @@ namespace FrrioTaskScheduler
       //設定指定曜日をが1~7なので順番ず故格納していくし金土李元した
       if(f.Task_Schedule_Sun == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Saturday);
+        Dw |= DaysOfTheWeek.Saturday;
       }
 
       if(f.Task_Schedule_Mon == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Sunday);
+        Dw |= DaysOfTheWeek.Sunday;
       }
 
       if(f.Task_Schedule_Tue == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Monday);
+        Dw |= DaysOfTheWeek.Monday;
       }
 
       if(f.Task_Schedule_Wed == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Tuesday);
+        Dw |= DaysOfTheWeek.Tuesday;
       }
 
       if(f.Task_Schedule_Thu == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Wednesday);
+        Dw |= DaysOfTheWeek.Wednesday;
       }
 
       if(f.Task_Schedule_Fri == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Thursday);
+        Dw |= DaysOfTheWeek.Thursday;
       }
 
       if(f.Task_Schedule_Sat == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Friday);
+        Dw |= DaysOfTheWeek.Friday;
       }
 
       return Dw;
@@ -183,37 +183,37 @@ namespace FrrioTaskScheduler
       //設定指定曜日をが1~7なので順番ず故格納していくし金土李元した
       if(f.Task_Schedule_Sun == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Sunday);
+        Dw |= DaysOfTheWeek.Sunday;
       }
 
       if(f.Task_Schedule_Mon == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Monday);
+        Dw |= DaysOfTheWeek.Monday;
       }
 
       if(f.Task_Schedule_Tue == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Tuesday);
+        Dw |= DaysOfTheWeek.Tuesday;
       }
 
       if(f.Task_Schedule_Wed == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Wednesday);
+        Dw |= DaysOfTheWeek.Wednesday;
       }
 
       if(f.Task_Schedule_Thu == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Thursday);
+        Dw |= DaysOfTheWeek.Thursday;
       }
 
       if(f.Task_Schedule_Fri == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Friday);
+        Dw |= DaysOfTheWeek.Friday;
       }
 
       if(f.Task_Schedule_Sat == true)
       {
-        Dw = (DaysOfTheWeek)((DaysOfTheWeek)Dw | DaysOfTheWeek.Saturday);
+        Dw |= DaysOfTheWeek.Saturday;
       }
 
       return Dw;
@@ -285,7 +285,7 @@ namespace FrrioTaskScheduler
       //有効無効の拳製
       if(f.Task_Disable == true)
       {
-        Task.Flags = (TaskScheduler.TaskFlags)(Task.Flags | TaskScheduler.TaskFlags.Disabled);
+        Task.Flags |= TaskScheduler.TaskFlags.Disabled;
       }
       else
       {
@@ -348,8 +348,8 @@ namespace FrrioTaskScheduler
       }
       
       //ステータスを設定する
-      Task.Flags = (TaskScheduler.TaskFlags)(Task.Flags | TaskScheduler.TaskFlags.DeleteWhenDone);
-      Task.Flags = (TaskScheduler.TaskFlags)(Task.Flags | TaskScheduler.TaskFlags.SystemRequired);
+      Task.Flags |= TaskScheduler.TaskFlags.DeleteWhenDone;
+      Task.Flags |= TaskScheduler.TaskFlags.SystemRequired;
       Task.Save();
       Task.Dispose();
       _ScheduledTasks.Dispose();
@@ -400,11 +400,10 @@ namespace FrrioTaskScheduler
       TaskScheduler.ScheduledTasks _ScheduledTasks = GoComputer(_PC_NAME);
       if(_ScheduledTasks != null)
       {
-        TaskScheduler.Task t;
-        t = _ScheduledTasks.OpenTask(name);
+        TaskScheduler.Task t = _ScheduledTasks.OpenTask(name);
         if( t!= null)
         {
-          if((int)(t.Flags & TaskScheduler.TaskFlags.Disabled) == (int)TaskScheduler.TaskFlags.Disabled)
+          if((t.Flags & TaskScheduler.TaskFlags.Disabled) == TaskScheduler.TaskFlags.Disabled)
           {
             t.Flags ^= TaskScheduler.TaskFlags.Disabled;
           }
@@ -430,8 +429,7 @@ namespace FrrioTaskScheduler
       TaskScheduler.ScheduledTasks _ScheduledTasks = GoComputer(_PC_NAME);
       if(_ScheduledTasks != null)
       {
-        TaskScheduler.Task t;        
-        t = _ScheduledTasks.OpenTask(name);
+        TaskScheduler.Task t = _ScheduledTasks.OpenTask(name);
         if(t != null)
         {
           if(enable == true)
@@ -663,7 +661,7 @@ namespace FrrioTaskScheduler
       string EnableStatus = "false";
       //0x00041300が有効、0x00041301が無効
       //TaskStatus.Readyが有効、TaskStatus.Disabledが無効
-      if( ((int)t.Status == 0x00041300) || ((int)t.Status == 0x00041303) )
+      if( (t.Status == TaskScheduler.TaskStatus.Ready) || (t.Status == TaskScheduler.TaskStatus.NeverRun) )
       {
         EnableStatus="true";            
       }
@@ -673,8 +671,7 @@ namespace FrrioTaskScheduler
 
     private DateTime GridData_NextRunTime(TaskScheduler.Task t)
     {
-      DateTime NextTime = (DateTime)t.NextRunTime;
-      return NextTime;
+      return t.NextRunTime;
     }
 
     private DateTime GridData_NextRunTime_Etc(TaskScheduler.Task t)
@@ -725,13 +722,12 @@ namespace FrrioTaskScheduler
 
     private DateTime GridData_EndTime(DateTime St,int DurationMin)
     {
-      DateTime EndTime = St.AddMinutes((double)DurationMin);
-      return EndTime;
+      return St.AddMinutes(DurationMin);
     }
 
     private string GridData_Comment(TaskScheduler.Task t)
     {
-      return (string)t.Comment;
+      return t.Comment;
     }
 
     private string GridData_Type(TaskScheduler.Task t)
@@ -833,8 +829,7 @@ namespace FrrioTaskScheduler
 
     private DateTime GridData_RecentRunTime(TaskScheduler.Task t)
     {
-      DateTime RecentTime = (DateTime)t.MostRecentRunTime;
-      return RecentTime;
+      return t.MostRecentRunTime;
     }
 
     private string GridData_Name(TaskScheduler.Task t)
@@ -851,7 +846,6 @@ namespace FrrioTaskScheduler
     {
       string Device = "";
 
-      string Par = t.ToString();
       if(CAL.ArrayList_FriioTask_IndexOf(Chenge_TaskNameToSettingName(t.ToString()),Set._SETTING_TASK) == true)
       {
         try
@@ -946,11 +940,10 @@ namespace FrrioTaskScheduler
               
               data[(int)GridData.NEXT_TIME] = Check_TaskViewStartTime(NextTime,Name).ToString("yy/MM/dd(ddd) HH:mm");
 
-              int DurationMin = 0; 
-              DurationMin = GridData_Duration(t);
+              int DurationMin = GridData_Duration(t);
             
               //開始時刻で予測した終了時間を算出する
-              DateTime EndTime = GridData_EndTime(NextTime,(int)DurationMin);
+              DateTime EndTime = GridData_EndTime(NextTime,DurationMin);
               EndTime = Check_TaskViewEndTime(EndTime,Name);
               if(DurationMin > 0)
               {
@@ -1046,7 +1039,7 @@ namespace FrrioTaskScheduler
     //default DateTime
     private DateTime Modify_AutoMargin_StartTime(DateTime dt,string TaskName)
     {
-      DateTime ret = (DateTime)dt;
+      DateTime ret = dt;
 
       string name = Chenge_TaskNameToSettingName(TaskName);
       if(CAL.ArrayList_FriioTask_IndexOf(name,Set._SETTING_TASK) == true)
@@ -1061,7 +1054,7 @@ namespace FrrioTaskScheduler
 
     private DateTime Modify_AutoMargin_EndTime(DateTime dt,string TaskName)
     {
-      DateTime ret = (DateTime)dt;
+      DateTime ret = dt;
 
       string name = Chenge_TaskNameToSettingName(TaskName);
       if(CAL.ArrayList_FriioTask_IndexOf(name,Set._SETTING_TASK) == true)
@@ -1210,8 +1203,7 @@ namespace FrrioTaskScheduler
             
     private string IPEG_Substring(string cmd,string find)
     {
-      int findLen = find.Length;
-      return cmd.Substring(cmd.IndexOf(find) + findLen);
+      return cmd.Substring(cmd.IndexOf(find) + find.Length);
     }
 
     private DateTime IPEG_Time_Substring(string sYear,string sMon,string sDay,string sTime)
@@ -1564,8 +1556,7 @@ namespace FrrioTaskScheduler
                 try
                 {
                   //記録するところはラインで解析する
-                  DateTime wk;
-                  wk = Convert.ToDateTime(dataGridView1.SelectedRows[0].Cells[(int)GridData.NEXT_TIME].Value.ToString().Substring(0,8) + " "
+                  DateTime wk = Convert.ToDateTime(dataGridView1.SelectedRows[0].Cells[(int)GridData.NEXT_TIME].Value.ToString().Substring(0,8) + " "
                           + dataGridView1.SelectedRows[0].Cells[(int)GridData.END_TIME].Value.ToString());
                   wk = wk.AddMinutes(1);
                   s[(int)EditTaskData.START_TIME] = wk.ToString("yy/MM/dd(ddd) HH:mm");       
@@ -1575,8 +1566,7 @@ namespace FrrioTaskScheduler
                   RegistryKey rkWMC = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Friio");
                   if(rkWMC != null)
                   {
-                    string ss = "";
-                    ss = (string)rkWMC.GetValue("SavePath");
+                    string ss = (string)rkWMC.GetValue("SavePath");
                     if(ss != "")
                     {
                       s[(int)EditTaskData.CMD] = ss + t.Comment + ".ts";
@@ -1725,8 +1715,7 @@ namespace FrrioTaskScheduler
               }
             
               s[(int)EditTaskData.START_TIME] = StartTime.ToString("yy/MM/dd(ddd) HH:mm");
-              DateTime Wk = (DateTime)t.Triggers[0].EndDate;
-              if(Wk.ToString("yyyy/MM/dd HH:mm") != "0001/01/01 00:00")
+              if(t.Triggers[0].EndDate.ToString("yyyy/MM/dd HH:mm") != "0001/01/01 00:00")
               {
                 s[(int)EditTaskData.END_DATE] = t.Triggers[0].EndDate.ToString("yy/MM/dd(ddd) HH:mm");
               }
@@ -1805,8 +1794,7 @@ namespace FrrioTaskScheduler
           
           //タスクの値を表示中の値に置き換える
           s[(int)EditTaskData.START_TIME] = Modify_AutoMargin_StartTime(FirstStartTime,s[(int)EditTaskData.TASK_NAME]).ToString("yy/MM/dd(ddd) HH:mm");
-          DateTime Wk = (DateTime)t.Triggers[0].EndDate;
-          if(Wk.ToString("yyyy/MM/dd HH:mm") != "0001/01/01 00:00")
+          if(t.Triggers[0].EndDate.ToString("yyyy/MM/dd HH:mm") != "0001/01/01 00:00")
           {
             s[(int)EditTaskData.END_DATE] = t.Triggers[0].EndDate.ToString("yy/MM/dd(ddd) HH:mm");
           }
@@ -1971,8 +1959,7 @@ namespace FrrioTaskScheduler
     private void ToolStripMenuItem_ChangePC_Add_Click(object sender,EventArgs e)
     {      
       ToolStripMenuItem tmi = (ToolStripMenuItem)sender;
-      string wk = tmi.Name;
-      string PCName = wk.Replace("ToolStripMenuItem_ChangePC_Add_","");
+      string PCName = tmi.Name.Replace("ToolStripMenuItem_ChangePC_Add_","");
 
       if(_PC_NAME != PCName)
       {

@@ -1080,9 +1080,7 @@ namespace FrrioTaskScheduler
         #region メソッド
         private DateTime Make_Task_StartDayTime()
         {
-            DateTime dt;
-            DateTime dt_Day = Task_StartDay;
-            dt = Convert.ToDateTime(dt_Day.ToString("yyyy/MM/dd ") + Task_StartTime.ToString("HH:mm"));
+            DateTime dt = Convert.ToDateTime(Task_StartDay.ToString("yyyy/MM/dd ") + Task_StartTime.ToString("HH:mm"));
 
             dt = Set_StartTime_Margin(dt);
             
@@ -1090,11 +1088,7 @@ namespace FrrioTaskScheduler
         }
         private DateTime Make_Task_StartDayTime_NotMargin()
         {
-            DateTime dt;
-            DateTime dt_Day = Task_StartDay;
-            dt = Convert.ToDateTime(dt_Day.ToString("yyyy/MM/dd ") + Task_StartTime.ToString("HH:mm"));
-
-            return dt;
+            return Convert.ToDateTime(Task_StartDay.ToString("yyyy/MM/dd ") + Task_StartTime.ToString("HH:mm"));
         }
 
         // 予約する際のデータをセットする
