@@ -26,7 +26,7 @@ namespace FrrioTaskScheduler
     private static extern bool AttachThreadInput(int idAttach,int idAttachTo, bool fAttach);    // スレッドの入力キュー結合状態を変更する関数
 
     /// <summary>
-    /// 设置
+    /// 設定
     /// </summary>
     private MyLib.Settings.Settings Set;
 
@@ -1098,10 +1098,10 @@ namespace FrrioTaskScheduler
         //これは終了時刻を記録時間から割り出すのでこんな表現になります
         //取得した録画開始時刻、に　終了時間、でたし後の時刻を作成
         string st = r.Cells[(int)GridData.NEXT_TIME].Value.ToString().Remove(8);
-        string name2 = Chenge_TaskNameToSettingName(TaskName);
+        string name = Chenge_TaskNameToSettingName(TaskName);
 
         ret = Convert.ToDateTime( st + " " + r.Cells[(int)GridData.END_TIME].Value.ToString());
-        int No = CAL.ArrayList_Name_IndexOf(name2,Set._SETTING_TASK,false);
+        int No = CAL.ArrayList_Name_IndexOf(name,Set._SETTING_TASK,false);
         if(No > -1 && ret != (new DateTime()))
         {
           ret = ret.AddMinutes((Convert.ToInt32(CAL.ArrayList_Get(No,(int)SETTING_TASK.END_TIME,Set._SETTING_TASK)) * (-1)));
@@ -1150,7 +1150,7 @@ namespace FrrioTaskScheduler
       return System.IO.File.ReadAllLines(fileName,System.Text.Encoding.GetEncoding("shift_jis"));
     }
 
-    private void Check_IPEG(string[] cmds)
+    private void Check_iEPG(string[] cmds)
     {
       string station = "";
       string program_title = "";
@@ -1164,49 +1164,49 @@ namespace FrrioTaskScheduler
       {
         if(Cmd.IndexOf("station: ") > -1)
         {
-          station = this.IPEG_Substring(Cmd,"station: ");
+          station = this.iEPG_Substring(Cmd,"station: ");
         }
         else if(Cmd.IndexOf("program-title: ") > -1)
         {
-          program_title = this.IPEG_Substring(Cmd,"program-title: ");
+          program_title = this.iEPG_Substring(Cmd,"program-title: ");
         }
         else if(Cmd.IndexOf("year: ") > -1)
         {
-          year = this.IPEG_Substring(Cmd,"year: ");
+          year = this.iEPG_Substring(Cmd,"year: ");
         }
         else if(Cmd.IndexOf("month: ") > -1)
         {
-          month = this.IPEG_Substring(Cmd,"month: ");
+          month = this.iEPG_Substring(Cmd,"month: ");
         }
         else if(Cmd.IndexOf("date: ") > -1)
         {
-          day = this.IPEG_Substring(Cmd,"date: ");
+          day = this.iEPG_Substring(Cmd,"date: ");
         }
         else if(Cmd.IndexOf("start: ") > -1)
         {
-          starttime = this.IPEG_Substring(Cmd,"start: ");
+          starttime = this.iEPG_Substring(Cmd,"start: ");
         }
         else if(Cmd.IndexOf("extend: ") > -1 || Cmd.IndexOf("Extend: ") > -1)
         {
         }
         else if(Cmd.IndexOf("end: ") > -1)
         {
-          endtime = this.IPEG_Substring(Cmd,"end: ");        
+          endtime = this.iEPG_Substring(Cmd,"end: ");        
         }
       }
 
-      DateTime tStart = IPEG_Time_Substring(year,month,day,starttime);
-      DateTime tEnd = IPEG_Time_Substring(year,month,day,endtime);
+      DateTime tStart = iEPG_Time_Substring(year,month,day,starttime);
+      DateTime tEnd = iEPG_Time_Substring(year,month,day,endtime);
 
       Schedule_iEPG(program_title,station,tStart,tEnd);
     }
             
-    private string IPEG_Substring(string cmd,string find)
+    private string iEPG_Substring(string cmd,string find)
     {
       return cmd.Substring(cmd.IndexOf(find) + find.Length);
     }
 
-    private DateTime IPEG_Time_Substring(string sYear,string sMon,string sDay,string sTime)
+    private DateTime iEPG_Time_Substring(string sYear,string sMon,string sDay,string sTime)
     {
       bool AddDay = false;
       int CastNo = sTime.IndexOf(":");
@@ -1258,8 +1258,8 @@ namespace FrrioTaskScheduler
     private DialogResult Open_CreatTask(CreateTaskMode c,string[] s,FormCreatTask f,bool ModeContinuum,bool ModeiEPG)
     {
       f.NewCreat(c,Set,s,ModeContinuum,ModeiEPG,_PC_NAME);
-      DialogResult Sers = f.ShowDialog();
-      if(Sers == DialogResult.OK)
+      DialogResult dr = f.ShowDialog();
+      if(dr == DialogResult.OK)
       {   
         string CheckStr = this.CheckCreatTask(f);
         if(CheckStr != "")
@@ -1267,15 +1267,15 @@ namespace FrrioTaskScheduler
           if(MessageBox.Show(CheckStr,"不正な設定",
             MessageBoxButtons.RetryCancel,MessageBoxIcon.Error) == DialogResult.Retry)
           {
-            Sers = Open_CreatTask(c,s,f,true,false);
+            dr = Open_CreatTask(c,s,f,true,false);
           }
           else
           {
-            Sers = DialogResult.Cancel;
+            dr = DialogResult.Cancel;
           }
         }
       }
-      return Sers;
+      return dr;
     }
 
     private void Open_FormSetting()
@@ -1380,13 +1380,13 @@ namespace FrrioTaskScheduler
         this_activate();
         if(FCie.ShowDialog() == DialogResult.OK)
         {
-          Check_IPEG(File_Read(s));
+          Check_iEPG(File_Read(s));
         }
         FCie.Dispose();
       }
       else
       {
-        Check_IPEG(File_Read(s));
+        Check_iEPG(File_Read(s));
       }      
     }
 
@@ -1563,15 +1563,15 @@ namespace FrrioTaskScheduler
                   s[(int)EditTaskData.COMMENT] = t.Comment;
 
                   //パスの指定を維持したままで。
-                  RegistryKey rkWMC = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Friio");
-                  if(rkWMC != null)
+                  RegistryKey rkFriio = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Friio");
+                  if(rkFriio != null)
                   {
-                    string ss = (string)rkWMC.GetValue("SavePath");
+                    string ss = (string)rkFriio.GetValue("SavePath");
                     if(ss != "")
                     {
                       s[(int)EditTaskData.CMD] = ss + t.Comment + ".ts";
                     }
-                    rkWMC.Close();
+                    rkFriio.Close();
                   }
                 }
                 catch
@@ -1897,10 +1897,10 @@ namespace FrrioTaskScheduler
       {
         if(Set._SETTING_FRIIOPATH != "")
         {
-          RegistryKey rkWMC = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Friio");
-          if(rkWMC != null)
+          RegistryKey rkFriio = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\Friio");
+          if(rkFriio != null)
           {
-            byte[] bt = (byte[])rkWMC.GetValue("VideoWindowPos");
+            byte[] bt = (byte[])rkFriio.GetValue("VideoWindowPos");
             //widsth
             int dWB = System.Convert.ToInt32(bt[11]);
             int dWA = System.Convert.ToInt32(bt[10]);
@@ -1918,7 +1918,7 @@ namespace FrrioTaskScheduler
             //横幅が10以下だったら置換
             if(Width < 10 || Height < 10)
             {
-              RegistryKey rkWMC2 = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Friio");
+              RegistryKey rkFriio2 = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Friio");
 
               //横幅が10未満だったらSetting
               if(Width < 10)
@@ -1941,10 +1941,10 @@ namespace FrrioTaskScheduler
               bt[13] = bt2[1];
               bt[12] = bt2[0];
 
-              rkWMC2.SetValue("VideoWindowPos",bt);
-              rkWMC2.Close();
+              rkFriio2.SetValue("VideoWindowPos",bt);
+              rkFriio2.Close();
             }            
-            rkWMC.Close();
+            rkFriio.Close();
           }
           //部分サイズを入れて画面を移動したらどうなるんだろ？
           //Window外に出たらやっぱり万事だし

@@ -19,15 +19,15 @@ namespace FrrioTaskScheduler
             try
             {
                 Set = s;
-                string dirInfo2 = ((Set._SETTING_FRIIOPATH != null) && (Set._SETTING_FRIIOPATH != "")) ? new FileInfo(Set._SETTING_FRIIOPATH).DirectoryName : "";
+                string friioDir = ((Set._SETTING_FRIIOPATH != null) && (Set._SETTING_FRIIOPATH != "")) ? new FileInfo(Set._SETTING_FRIIOPATH).DirectoryName : "";
                 if ((name != "Default") && (name != ""))
                 {
-                    dirInfo2 = "\\\\" + name + "\\" + dirInfo2;
-                    dirInfo2 = dirInfo2.Replace(":", "");
+                    friioDir = "\\\\" + name + "\\" + friioDir;
+                    friioDir = friioDir.Replace(":", "");
                 }
-                if (((Set._SETTING_FRIIOPATH != null) && (Set._SETTING_FRIIOPATH != "")) && File.Exists(dirInfo2 + "\\channels.ini"))
+                if (((Set._SETTING_FRIIOPATH != null) && (Set._SETTING_FRIIOPATH != "")) && File.Exists(friioDir + "\\channels.ini"))
                 {
-                    dirInfo = dirInfo2;
+                    dirInfo = friioDir;
                 }
                 else if (File.Exists(Application.StartupPath + "\\channels.ini"))
                 {

@@ -1265,21 +1265,21 @@ namespace FrrioTaskScheduler
             int i;
             String TaskName = Chenge_TaskNameToSettingName(Task_Data[(int)EditTaskData.TASK_NAME]);
             comboBox_Task.Text = TaskName;
-            bool tmp = false;
+            bool RecMode = false;
             try
             {
-                tmp = CAL.ArrayList_FriioTask_IndexOf(TaskName, Set._SETTING_TASK);
+                RecMode = CAL.ArrayList_FriioTask_IndexOf(TaskName, Set._SETTING_TASK);
             }
             catch
             {
-                tmp = false;
+                RecMode = false;
             }
 
             // タスクリストにタスクを登録
             comboBox_Task.Items.Clear();
             for (int j = 0; j < Set._SETTING_TASK.Count; j++)
             {
-                if (tmp == CAL.ArrayList_FriioTask_IndexOf(j, Set._SETTING_TASK))
+                if (RecMode == CAL.ArrayList_FriioTask_IndexOf(j, Set._SETTING_TASK))
                 {
                     comboBox_Task.Items.Add(CAL.ArrayList_Get(j, (int)SETTING_TASK.NAME, Set._SETTING_TASK));
                 }
@@ -1317,7 +1317,7 @@ namespace FrrioTaskScheduler
                 switch (Mode)
                 {
                     case CreateTaskMode.NEW:
-                        if (tmp == true)
+                        if (RecMode == true)
                         {
                             this.Text = "予約の作成";
                             textBox_Name.Text = "";
@@ -1342,7 +1342,7 @@ namespace FrrioTaskScheduler
                     case CreateTaskMode.EDIT:
                         comboBox_Task.SelectedIndex = comboBox_Task.FindStringExact(TaskName);
                         comboBox_Task.Enabled = false;
-                        if (tmp == true)
+                        if (RecMode == true)
                         {
                             this.Text = "予約の編集";
                             textBox_Name.Text = Task_Data[(int)EditTaskData.FILE_NAME];
@@ -1425,7 +1425,7 @@ namespace FrrioTaskScheduler
             
             // 終了時刻->開始時刻->録音時間の順に計算を行い、録音時間を初期化する。
             userControl_TimeBox_End_OnRefresh();
-            Task_Mode_Select(tmp);
+            Task_Mode_Select(RecMode);
             if (ModeiEPG == true && Set._SETTING_AUTO_ENTRY == true) {
                 DialogResult = DialogResult.OK;
             }

@@ -159,7 +159,7 @@ namespace FriioTaskScheduler.Tests
             FormMain main = Start(s => s._SETTING_AUTO_ENTRY = true);
             Drop(main, IEPG(Tomorrow.AddHours(21), "25:30"));
             Assert.Equal("270分", Row(main, 0)[2]);
-            Assert.Equal(Tomorrow.AddDays(1).AddHours(1).AddMinutes(30), Call(main, "IPEG_Time_Substring", Tomorrow.Year.ToString(), Tomorrow.Month.ToString(), Tomorrow.Day.ToString(), "25:30"));
+            Assert.Equal(Tomorrow.AddDays(1).AddHours(1).AddMinutes(30), Call(main, "iEPG_Time_Substring", Tomorrow.Year.ToString(), Tomorrow.Month.ToString(), Tomorrow.Day.ToString(), "25:30"));
         }
 
         [Fact]
