@@ -59,7 +59,7 @@ namespace FrrioTaskScheduler
         {
             get
             {
-                if (!(dirInfo == ""))
+                if (dirInfo != "")
                 {
                     return true;
                 }
